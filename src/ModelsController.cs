@@ -201,9 +201,10 @@ public class ModelsController : MonoBehaviour
 	{
 		Debug.LogWarning ("OnTrackingLost " + tb.name);
 		RemoveFromCurrentTrackableBehaviours (tb);
-		// All models are hidden as soon as any single target is lost, even if other targets are
-		// still in the list.
-		HideAllModel ();
+		// Models are hidden only once no target is tracked.
+		if (currentTrackableBehaviours.Count == 0) {
+			HideAllModel ();
+		}
 	}
 
 	/// <summary>
