@@ -25,7 +25,7 @@ public class GestureHandler : MonoBehaviour
 	};
 	public System.Action<Vector2> OnDoubleFingerMove = delegate(Vector2 delta) {
 	};
-	public System.Action<Vector2> OnFinderMove = delegate(Vector2 delta) {
+	public System.Action<Vector2> OnFingerMove = delegate(Vector2 delta) {
 	};
 
 	/// <summary>
@@ -47,7 +47,7 @@ public class GestureHandler : MonoBehaviour
 					swiped = true;
 					OnLeftSwipe ();
 				} else {
-					OnFinderMove (touch.deltaPosition * MoveScale);
+					OnFingerMove (touch.deltaPosition * MoveScale);
 				}
 			}
 		} else if (Input.touchCount == 2) {

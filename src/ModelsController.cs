@@ -90,7 +90,7 @@ public class ModelsController : MonoBehaviour
 		gestureHandler.OnZoom += OnZoom;
 		gestureHandler.OnFingerRotation += OnFingerRotation;
 		gestureHandler.OnDoubleFingerMove += OnDoubleFingerMove;
-		gestureHandler.OnFinderMove += OnFinderMove;
+		gestureHandler.OnFingerMove += OnFingerMove;
 
 		// GUIManager.Instance must already be set here, or this line throws.
 		GUIManager.Instance.NextButton.onClick.Add (new EventDelegate (OnRightSwipe));
@@ -98,11 +98,11 @@ public class ModelsController : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Raises the finder move event.
+	/// Raises the finger move event.
 	/// Simulates move current getting target model
 	/// </summary>
 	/// <param name="delta">Delta.</param>
-	void OnFinderMove(Vector2 delta){
+	void OnFingerMove(Vector2 delta){
 		if (currentModelGameObject == null) {
 			return;
 		}
